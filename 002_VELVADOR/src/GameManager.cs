@@ -52,4 +52,9 @@ public class GameManager : MonoBehaviour
         //Update the player's speed
         this.RaceUI.PlayerSpeed = this.PlayerRigidbody.velocity.magnitude * 3.6f;
     }
+
+    public void ReturnToMainMenu()
+    {
+        Application.LoadLevel("MainMenu");
+    }
 }

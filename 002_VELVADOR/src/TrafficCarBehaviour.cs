@@ -118,10 +118,18 @@ public class TrafficCarBehaviour : MonoBehaviour
     }
 
     /// <summary>
-    /// Any trigger contact stops the car. Nothing shown restarts it.
+    /// Any trigger contact stops the car. Return restarts it.
     /// </summary>
     void OnTriggerEnter()
     {
         this.canDrive = false;
+    }
+
+    /// <summary>
+    /// Puts a stopped car back on its route, driving on from its closest waypoint.
+    /// </summary>
+    public void Return()
+    {
+        this.Instantiation();
     }
 }

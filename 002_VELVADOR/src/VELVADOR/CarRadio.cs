@@ -55,6 +55,7 @@ namespace VELVADOR
 
             SetupAudioSource();
             isEnabled = true;
+            PlaySong();
         }
 
         void SetupAudioSource()

@@ -41,6 +41,8 @@ namespace VELVADOR
             if( !isEnabled ) 
                 return;
 
+            for( int i = 0; i < ObjectsToCheck.Length; i++ )
+                ObjectsToCheck[i].Distance = Vector3.Distance( ObjectsToCheck[i].ObjectTransform.position, Target.position );
 
         }
     }

@@ -214,6 +214,8 @@ namespace VELVADOR
                 SwitchPlayBtnState( false );
                 if( StarManager.Stars >= CurrentCar.StarsNeedForUnlock )
                     SwitchBuyBtnState( true );
+                else
+                    SwitchBuyBtnState( false );
                 NeededStarsText.enabled = true;
             }
         }

@@ -25,9 +25,10 @@ namespace VELVADOR
         public string LevelName;
         public string LevelLoadName;
 
-        public void Instantiation()
+        public void Instantiation(int maxStars)
         {
-            maxStars = maxStars;
+            this.maxStars = maxStars;
+            starsUnlocked = new bool[maxStars + 1];
         }
 
         public void UnlockStar(int i)

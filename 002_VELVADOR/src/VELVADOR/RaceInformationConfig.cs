@@ -15,7 +15,9 @@ namespace VELVADOR
 
         public void ResetInformation()
         {
-           
+            Direction = default( RaceDirection );
+            Mode = default( GameMode );
+            QuickRace = false;
         }
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace VELVADOR {
 	public class TrafficAgentHelper : MonoBehaviour {
-		public TrafficAgent Agent;
+		public TrafficCarBehaviour Agent;
 		float returnSpeed = 1;
 
 		void OnWillRenderObject() {

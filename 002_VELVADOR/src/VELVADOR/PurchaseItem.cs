@@ -1,0 +1,8 @@
+namespace VELVADOR
+{
+    [System.Serializable]
+    public class PurchaseItem
+    {
+        public string ID;
+    }
+}
