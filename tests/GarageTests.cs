@@ -38,15 +38,17 @@ namespace Tests
             Load("MainMenu");
             Tap("NextBtn");
             Assert.True(Shown("BuyBtn"));
-            Tap("BuyBtn");
-            Assert.Equal("2 / 15", TextOf("CurrentStarsText"));
-            Assert.True(Shown("PlayBtn") && !Shown("BuyBtn"));
-
             Engine.Run(1);
             Tap("NextBtn");
             Assert.False(Shown("BuyBtn"));
             Find<Garage>("Garage").BuyCar();
-            Assert.Equal(2, PlayerPrefs.GetInt("Stars"));
+            Assert.Equal(5, PlayerPrefs.GetInt("Stars"));
+
+            Engine.Run(1);
+            Tap("PrevBtn");
+            Tap("BuyBtn");
+            Assert.Equal("2 / 15", TextOf("CurrentStarsText"));
+            Assert.True(Shown("PlayBtn") && !Shown("BuyBtn"));
 
             Engine.Reset();
             Load("MainMenu");
