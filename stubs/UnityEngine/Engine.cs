@@ -155,9 +155,9 @@ namespace UnityEngine
 
         static Rigidbody BodyOf(Component c)
         {
-            for (var t = c.transform; t != null; t = t.parent)
-                if (t.GetComponent<Rigidbody>() != null) return t.GetComponent<Rigidbody>();
-            return null;
+            var t = c.transform;
+            while (t.parent != null && t.GetComponent<Rigidbody>() == null) t = t.parent;
+            return t.GetComponent<Rigidbody>();
         }
 
         internal static void Refresh(GameObject o)
