@@ -10,7 +10,7 @@ namespace Tests
 
     public class MenuServicesTests : SceneTest
     {
-        int Asked(string id) { return Log.ToString().Split('\n').Count(l => l.Contains("purchase of " + id + " asked")); }
+        int Asked(string id) { return Log.ToString().Split('\n').Count(l => l.StartsWith("Unibiller: purchase of " + id)); }
 
         [Fact]
         public void The_store_grows_in_asks_once_open_is_answered_unpaid_and_closes()
@@ -50,10 +50,10 @@ namespace Tests
             Example.Host.Tap(offer.name);
             Assert.False(offer.activeSelf);
             SpecialOffer.GetInstance().BtnHandler();
-            Assert.Equal(1, Log.ToString().Split('\n').Count(l => l.StartsWith("Unibiller:")));
+            Assert.Equal(1, Asked("offer."));
             Engine.Frame();
             SpecialOffer.GetInstance().BtnHandler();
-            Assert.Equal(2, Log.ToString().Split('\n').Count(l => l.StartsWith("Unibiller:")));
+            Assert.Equal(2, Asked("offer."));
         }
 
         [Fact]

@@ -49,7 +49,7 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) { keysUp.Add(key); }
 
-        public static IEnumerable<T> Active<T>() where T : Component
+        public static T[] Active<T>() where T : Component
         {
             return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
         }
@@ -139,13 +139,13 @@ namespace UnityEngine
         static void Physics()
         {
             foreach (var body in Active<Rigidbody>()) body.transform.position += body.velocity * Time.deltaTime;
-            var colliders = Active<Collider>().ToArray();
+            var colliders = Active<Collider>();
+            var bodies = colliders.Select(BodyOf).ToArray();
             for (int i = 0; i < colliders.Length; i++)
                 for (int j = i + 1; j < colliders.Length; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    Rigidbody bodyA = BodyOf(a), bodyB = BodyOf(b);
-                    if (!(a.isTrigger || b.isTrigger) || bodyA == bodyB) continue;
+                    if (!(a.isTrigger || b.isTrigger) || bodies[i] == bodies[j]) continue;
                     bool meet = Vector3.Distance(a.transform.position, b.transform.position) < a.radius + b.radius;
                     if (meet ? !contacts.Add((a, b)) : !contacts.Remove((a, b))) continue;
                     a.SendMessage(meet ? "OnTriggerEnter" : "OnTriggerExit", b);

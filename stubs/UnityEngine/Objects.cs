@@ -29,9 +29,12 @@ namespace UnityEngine
             return copy;
         }
 
-        public static void Destroy(Object o) { Engine.Destroy((o as GameObject) ?? ((Component)o).gameObject); }
+        // Both act on the whole object, whether given it or one of its components.
+        public static void Destroy(Object o) { Engine.Destroy(ObjectOf(o)); }
 
-        public static void DontDestroyOnLoad(Object o) { ((o as GameObject) ?? ((Component)o).gameObject).dontDestroy = true; }
+        public static void DontDestroyOnLoad(Object o) { ObjectOf(o).dontDestroy = true; }
+
+        static GameObject ObjectOf(Object o) { return (o as GameObject) ?? ((Component)o).gameObject; }
     }
 
     public sealed class GameObject : Object
