@@ -36,6 +36,8 @@ namespace Tests
             Assert.False(first.Unlocked);
             first.UnlockStep();
             Assert.True(first.Unlocked);
+            first.UnlockStep();
+            Assert.True(first.Unlocked);
             first.Save("Harbour");
 
             var loaded = ScriptableObject.CreateInstance<AchievementConfig>();

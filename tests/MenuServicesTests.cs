@@ -33,7 +33,7 @@ namespace Tests
             Assert.Equal(1, Asked("stars.large"));
 
             Tap("DismissBtn");
-            Engine.Run(5);
+            Engine.Run(6);
             Assert.False(store.activeSelf);
             Assert.True(store.transform.localScale == Vector3.zero);
         }

@@ -15,7 +15,7 @@ namespace Tests
             Engine.LoadScene("Race1");
             Engine.Run(2.5f);
             Assert.Equal("72 KMH", TextOf("SpeedText"));
-            Assert.Equal("00.02", TextOf("TimeText"));
+            Assert.Equal("00:02", TextOf("TimeText"));
             Assert.Equal("1/3", TextOf("PlacementText"));
             var manager = Find<GameManager>("GameManager");
             Assert.Equal(Find<Race_Manager>("Race_Manager").TimeCurrent * 1000, manager.Score, 1);
@@ -28,7 +28,7 @@ namespace Tests
             Load("Race1");
             var hud = Find<HUD>("HUD");
             Assert.Equal("01:05.25", hud.FormatTime(65.25f, true, 2f));
-            Assert.Equal("01.05", hud.FormatTime(65.25f, false, 2f));
+            Assert.Equal("01:05", hud.FormatTime(65.25f, false, 2f));
             Assert.Equal("00:00:00", hud.FormatTime(0, true, 2f));
             Assert.Equal("00:00", hud.FormatTime(0, false, 2f));
         }

@@ -16,6 +16,11 @@ namespace Tests
             Assert.Contains("OnBecameVisible: TrafficCar1Body", Log.ToString());
             // The second car starts beside the second waypoint, so it heads for it rather than the first.
             Assert.True(second.position.z > 35 && second.position.x > 20);
+            // Turned away from its waypoint, a car still drives toward it while it turns.
+            first.rotation = Quaternion.Euler(0, 180, 0);
+            float z = first.position.z;
+            Engine.Frame();
+            Assert.True(first.position.z > z);
 
             first.SendMessage("OnTriggerEnter");
             var stoppedAt = first.position;

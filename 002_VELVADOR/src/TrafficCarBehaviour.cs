@@ -90,7 +90,7 @@ public class TrafficCarBehaviour : MonoBehaviour
             // Slerp by deltaTime turns the car gradually instead of snapping.
             this.transform.rotation = Quaternion.Slerp(this.transform.rotation, LookAtRotation, Time.deltaTime);
 
-            this.transform.Translate(targetRotation.normalized * Random.Range(this.driveSpeed, this.driveSpeed + this.driveSpeedOffset) * Time.deltaTime);
+            this.transform.Translate(targetRotation.normalized * Random.Range(this.driveSpeed, this.driveSpeed + this.driveSpeedOffset) * Time.deltaTime, Space.World);
         }
     }
 

@@ -154,6 +154,8 @@ namespace UnityEngine
         public static void print(object message) { Debug.Log(message); }
     }
 
+    public enum Space { World, Self }
+
     public class Transform : Component
     {
         Transform parentTransform;
@@ -194,7 +196,7 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z); }
 
-        public void Translate(Vector3 translation) { position += rotation * translation; }
+        public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.World ? translation : rotation * translation; }
 
         public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
     }

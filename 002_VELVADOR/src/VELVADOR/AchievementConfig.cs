@@ -44,7 +44,7 @@ namespace VELVADOR
         {
             stepsUnlocked[internalCounter] = true;
 
-            if( !unlocked )
+            if( !Unlocked )
                 internalCounter++;
         }
 
@@ -67,6 +67,8 @@ namespace VELVADOR
         public void Reset()
         {
             unlocked = false;
+            internalCounter = 0;
+            stepsUnlocked = new bool[Steps];
         }
     }
 }

@@ -64,6 +64,7 @@ namespace VELVADOR
                 return;
 
             audio.loop = LoopSong;
+            audio.volume = Volume;
         }
 
         public void SwitchMusicState()

@@ -63,7 +63,7 @@ namespace VELVADOR
 
             scene = 1;
 
-            PlayDriveIn( 0 );
+            PlayDriveIn( CarManager.SelectedCar );
 
             UpdateGUI();
         }

@@ -116,7 +116,7 @@ namespace VELVADOR
                 }
                 else
                 {
-                    TheResult = string.Format( "{0:00}.{1:00}", theMin, theSec );
+                    TheResult = string.Format( "{0:00}:{1:00}", theMin, theSec );
                 }
             }
 

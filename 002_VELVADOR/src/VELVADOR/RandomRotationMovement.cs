@@ -38,6 +38,7 @@ namespace VELVADOR
             if (RandomRotateAmount) {
                 ChooseAndApplyRandomSeed();
                 rotateFactor = Random.Range(0f, 5f);
+                RotateAmount *= rotateFactor;
             }
 
             if (RandomDelay) {

@@ -78,6 +78,7 @@ namespace VELVADOR {
 		
 		public void Dismiss(){
 			BlurObject.SetActive(false);
+			startTime = Time.time;
 			animateOut = true;
 		}
 		
@@ -118,8 +119,7 @@ namespace VELVADOR {
 
 		void AnimateOut(){
 			scale = scaleMin;
-			// Runs ten times slower than the grow-in, and startTime is not reset by Dismiss, so
-			// the elapsed time is measured from when the window opened.
+			// Runs ten times slower than the grow-in, timed from when Dismiss was called.
 			float distCovered = (Time.time - startTime) * (AnimationSpeed/10);
 			float fractionOfJourney = distCovered / journeyLength;
 			
