@@ -73,11 +73,11 @@ public class TrafficCarBehaviour : MonoBehaviour
         // Matching the car's height keeps it level and makes the arrival check horizontal.
         target.y = this.transform.position.y;
 
-        Vector3 targetRotation = (target - this.transform.position);
+        Vector3 toTarget = target - this.transform.position;
         
         // Within half a unit it moves on to the next waypoint. After the last one, Update stops
         // driving.
-        if (targetRotation.magnitude < 0.5f)
+        if (toTarget.magnitude < 0.5f)
         {
                 
             this.currentWaypoint++;      
@@ -90,7 +90,7 @@ public class TrafficCarBehaviour : MonoBehaviour
             // Slerp by deltaTime turns the car gradually instead of snapping.
             this.transform.rotation = Quaternion.Slerp(this.transform.rotation, LookAtRotation, Time.deltaTime);
 
-            this.transform.Translate(targetRotation.normalized * Random.Range(this.driveSpeed, this.driveSpeed + this.driveSpeedOffset) * Time.deltaTime, Space.World);
+            this.transform.Translate(toTarget.normalized * Random.Range(this.driveSpeed, this.driveSpeed + this.driveSpeedOffset) * Time.deltaTime, Space.World);
         }
     }
 

@@ -28,7 +28,7 @@ namespace VELVADOR
         bool loadedinfo;
         float ratioscale;
 
-        float imgWith;
+        float imgWidth;
         float imgHeight;
         bool started = false;
 

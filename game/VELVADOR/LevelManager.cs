@@ -40,7 +40,7 @@ namespace VELVADOR
             return RaceInformation.Mode;
         }
 
-        public bool GetCurrentLevelLockedState()
+        public bool GetCurrentLevelUnlockedState()
         {
             return GetCurrentLevel().LevelUnlocked;
         }

@@ -75,7 +75,7 @@ namespace VELVADOR
             if( GameModeEnabled )
                 GameMode = LevelManager.GetRaceMode().ToString();
 
-            levelUnlocked = LevelManager.GetCurrentLevelLockedState();
+            levelUnlocked = LevelManager.GetCurrentLevelUnlockedState();
         }
 
         void SwitchLockState(bool b)
