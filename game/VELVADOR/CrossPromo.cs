@@ -14,7 +14,7 @@ namespace VELVADOR
         const string bannerId = "YOUR_BANNER_ID";// ad server banner id
         const string firstPartLink = "http://ads.example/md.request.php?s=";
         const string secondPartLink = "&o=YOUR_OWNER_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid";
-        const string url = "http://ads.example/md.request.php?s=YOUR_BANNER_ID&o=YOUR_OWNER_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid";
+        const string url = firstPartLink + bannerId + secondPartLink;
 
         public int bwidth = 200;
         public int bheight = 166;
@@ -63,8 +63,8 @@ namespace VELVADOR
             WWW www = new WWW( url );
             yield return www;
             string[] arr = www.text.Split( new string[1] { "-vg-" }, System.StringSplitOptions.None );
-            bannerUrl = arr[1].ToString();
-            www = new WWW( arr[2].ToString() );
+            bannerUrl = arr[1];
+            www = new WWW( arr[2] );
 
             bannerImg = new Texture2D( 300, 250, TextureFormat.RGB24, false );
             yield return www;

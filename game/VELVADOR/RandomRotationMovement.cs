@@ -76,8 +76,7 @@ namespace VELVADOR
 
         void ChooseAndApplyRandomSeed()
         {
-            int seed = Random.Range(0, int.MaxValue);
-            Random.seed = seed;          
+            Random.seed = Random.Range(0, int.MaxValue);
         }
 
         void OnBecameVisible()

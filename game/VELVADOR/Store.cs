@@ -20,7 +20,7 @@ namespace VELVADOR {
 		/// </summary>
 		float min, max = 1;
 		bool animateIn, animateOut;
-		Vector3 scale, scaleMin = new Vector3(0,0,0), scaleMax = new Vector3(1,1,1);
+		Vector3 scale, scaleMin = Vector3.zero, scaleMax = Vector3.one;
 		// Time when the movement started.
 		float startTime;
 		// Total distance between the markers.
